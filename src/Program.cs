@@ -140,7 +140,7 @@ namespace creachopedia
                         Arguments = new Dictionary<string, string>();
                         // Match is not anchored, so a name passes when any part of it matches,
                         // e.g. "Bob" passes while "Al" fails.
-                        Regex reg0 = new Regex(@"[^ ].[A-Za-z\- ]{2,}(?<! )");
+                        Regex reg0 = new Regex(@"[^ ][A-Za-z\- ]{2,}(?<! )");
                         if (reg0.Match(Inputed).Success)   {Arguments.Add ("name", Inputed); incarc += 1;}
                         else {Console.WriteLine("Sorry, this name is invalid, please try again.");}
                     }
