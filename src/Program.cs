@@ -80,8 +80,8 @@ namespace creachopedia
                 }
 
                 //Input stuff
-                string Inputed = Console.ReadLine();
-                // Inputed is null at end of input, and this line then throws.
+                // End of input is taken as q: an addition is cancelled, then the program quits.
+                string Inputed = Console.ReadLine() ?? "q";
                 string lowererIn = Inputed.ToLower();
 
                 //If in regular mode
@@ -118,7 +118,7 @@ namespace creachopedia
                 {
                     // The x and q checks run before the step checks, so x or q typed as a name or
                     // biome is taken as a command.
-                    if (lowererIn == "x")
+                    if (lowererIn == "x" && incarc > 0)
                     {
                         incarc -= 1;
                         // Clearing the input keeps it from being read again in the later branches.
@@ -141,7 +141,8 @@ namespace creachopedia
                         // Match is not anchored, so a name passes when any part of it matches,
                         // e.g. "Bob" passes while "Al" fails.
                         Regex reg0 = new Regex(@"[^ ][A-Za-z\- ]{2,}(?<! )");
-                        if (reg0.Match(Inputed).Success)   {Arguments.Add ("name", Inputed); incarc += 1;}
+                        if (creachers.ContainsKey (Inputed)) {Console.WriteLine ($"Sorry, {Inputed} is already in the CreachoPedia, please try another name.");}
+                        else if (reg0.Match(Inputed).Success)   {Arguments.Add ("name", Inputed); incarc += 1;}
                         else {Console.WriteLine("Sorry, this name is invalid, please try again.");}
                     }
                     else if (incarc == 2)
@@ -192,8 +193,7 @@ namespace creachopedia
                     {
                         Console.WriteLine ("test0");
                         Creacher newCreacher = new Creacher (Arguments["name"], int.Parse(Arguments["footsies"]), Arguments["biome"], (Locomotion)Enum.Parse(typeof(Locomotion), rCreacher[Arguments["locomethod"]]), (SurfaceRel)Enum.Parse(typeof(SurfaceRel), rCreacher[Arguments["surfacerel"]]));
-                        // Add throws when the name is already a key, and the file is then not
-                        // written.
+                        // Step 1 refuses names already stored, so Add does not throw here.
                         creachers.Add (Arguments["name"], newCreacher);
                         // The whole dictionary is rewritten on each addition, and only after the
                         // in-memory add succeeds.

@@ -79,7 +79,8 @@ namespace creachopedia.Tests
             Assert.Contains(intro, output);
             Assert.Contains("\"Bob\"", File.ReadAllText(Path.Combine(folder, "creachopedia.json")));
 
-            output = Run(folder, "Bob", "q");
+            output = Run(folder, "a", "Bob", "q", "Bob", "q");
+            Assert.Contains("Sorry, Bob is already in the CreachoPedia, please try another name.", output);
             Assert.Contains(intro, output);
             Assert.Contains("The Bob steps, and rather well I might add.", output);
         }
