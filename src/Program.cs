@@ -22,9 +22,9 @@ namespace creachopedia
             // Collects the answers to the add prompt as text; step 6 converts them into a
             // Creacher.
             Dictionary<string, string> Arguments = new Dictionary<string, string>();
-            string json1 = File.ReadAllText("creachopedia.json");
+            string json = File.ReadAllText("creachopedia.json");
             // Lookups by name are case-sensitive, so the name must be typed as it was stored.
-            Dictionary<string, Creacher> creachers = JsonConvert.DeserializeObject<Dictionary<string, Creacher>>(json1);
+            Dictionary<string, Creacher> creachers = JsonConvert.DeserializeObject<Dictionary<string, Creacher>>(json);
 
             // One-letter answers mapped to enum member names for Enum.Parse. Surface and
             // locomotion letters share this table, so their letters must stay distinct.
@@ -140,9 +140,9 @@ namespace creachopedia
                         Arguments = new Dictionary<string, string>();
                         // Match is not anchored, so a name passes when any part of it matches,
                         // e.g. "Bob" passes while "Al" fails.
-                        Regex reg0 = new Regex(@"[^ ][A-Za-z\- ]{2,}(?<! )");
+                        Regex regex = new Regex(@"[^ ][A-Za-z\- ]{2,}(?<! )");
                         if (creachers.ContainsKey (Inputed)) {Console.WriteLine ($"Sorry, {Inputed} is already in the CreachoPedia, please try another name.");}
-                        else if (reg0.Match(Inputed).Success)   {Arguments.Add ("name", Inputed); incarc += 1;}
+                        else if (regex.Match(Inputed).Success)   {Arguments.Add ("name", Inputed); incarc += 1;}
                         else {Console.WriteLine("Sorry, this name is invalid, please try again.");}
                     }
                     else if (incarc == 2)
