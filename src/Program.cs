@@ -121,8 +121,6 @@ namespace creachopedia
                     if (lowererIn == "x" && incarc > 0)
                     {
                         incarc -= 1;
-                        // Clearing the input keeps it from being read again in the later branches.
-                        lowererIn = "";
                     }
                     else if (lowererIn == "q")
                     {
