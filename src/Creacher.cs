@@ -1,4 +1,3 @@
-using Newtonsoft;
 using Newtonsoft.Json;
 using System;
 
